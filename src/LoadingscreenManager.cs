@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+public class LoadingscreenManager : MonoBehaviour {
+
+
+    [Tooltip("The number in the build settings of the level that should be loaded..")]
+    [SerializeField]
+    private int levelToLoad;
+
+    [SerializeField]
+    [Space(10)]
+    [Range(1, 30)]
+    private int timeUntilSpaceIsVisible = 5;
+
+    [SerializeField]
+    public Text pressSpace;
+
+    bool SpaceEnabled = false;
+
+    public void Start()
+    {
+        // The delay is whole seconds, limited to 1–30 in the Inspector.
+        StartCoroutine(EnableSpaceAfterSeconds(timeUntilSpaceIsVisible));
+    }
+
+    void Update()
+    {
+        if (SpaceEnabled)
+        {
+            pressSpace.enabled = true;
+            // Update keeps running after a press, so each further press starts another fade
+            // coroutine and another load.
+            if (Input.GetKeyDown(KeyCode.Space) || Input.GetButtonDown("ButtonDown"))
+            {
+                StartCoroutine("LoadLevelAfterFadeIn");
+            }
+        }
+        else
+            pressSpace.enabled = false;
+    }
+    
+    IEnumerator EnableSpaceAfterSeconds(int time)
+    {
+        SpaceEnabled = false;
+        yield return new WaitForSeconds(time);
+        SpaceEnabled = true;
+    }
+
+    IEnumerator LoadLevelAfterFadeIn ()
+    {
+        // Needs an object tagged WhiteFade with an Animator in the scene; otherwise this call
+        // throws.
+        Animator whiteFade = GameObject.FindGameObjectWithTag("WhiteFade").GetComponent<Animator>();
+        whiteFade.SetTrigger("startWhiteFadeOut");
+
+        // The one-second wait lets the fade play before the level switches.
+        yield return new WaitForSeconds(1f);
+        Application.LoadLevel(levelToLoad);
+    }
+}
