@@ -23,7 +23,7 @@ public class PostBoxController : MonoBehaviour
 
     private void MailControllerOnGotCollected()
     {
-        _anim.SetBool("playerHasMail", true);
+        _anim.SetBool("playerHasMail", MailController.MailCount > 0);
     }
 
     private void OnCollisionEnter2D(Collision2D coll)
