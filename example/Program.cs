@@ -171,7 +171,7 @@ public static class Program
 
     static void Print()
     {
-        Console.WriteLine(FormattableString.Invariant($"level {Host.Level}, time {Host.Time:0.0} s, score {ScoreController.score}, mails {MailController.MailCount}"));
+        Console.WriteLine(FormattableString.Invariant($"level {Application.loadedLevel}, time {Time.time:0.0} s, score {ScoreController.score}, mails {MailController.MailCount}"));
         foreach (GameObject gameObject in Host.Objects)
         {
             Console.WriteLine("  " + gameObject);

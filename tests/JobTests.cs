@@ -78,10 +78,10 @@ public class JobTests
         Host.PressKey(KeyCode.Space);
         Host.Frame(0.1f);
         Assert.True(Get<Animator>("WhiteFade").GetBool("startWhiteFadeOut"));
-        Assert.Equal(0, Host.Level);
+        Assert.Equal(0, Application.loadedLevel);
 
         Host.Frame(1f);
-        Assert.Equal(1, Host.Level);
+        Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]

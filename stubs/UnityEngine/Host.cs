@@ -21,10 +21,6 @@ public static class Host
 
     public static readonly List<string> Joysticks = new List<string>();
 
-    public static float Time;
-
-    public static int Level = -1;
-
     internal static bool building;
     internal static int levelToLoad = -1;
     internal static readonly List<GameObject> destroyed = new List<GameObject>();
@@ -45,7 +41,7 @@ public static class Host
     /// </summary>
     public static void Frame(float seconds)
     {
-        Time += seconds;
+        Time.time += seconds;
         foreach (Behaviour behaviour in Live().Where(b => !b.started))
         {
             behaviour.started = true;
@@ -57,7 +53,7 @@ public static class Host
         }
         foreach (Routine routine in routines.ToList())
         {
-            if (routine.resumeAt <= Time + 0.001f && routines.Contains(routine))
+            if (routine.resumeAt <= Time.time + 0.001f && routines.Contains(routine))
             {
                 Step(routine);
             }
@@ -115,7 +111,7 @@ public static class Host
         destroyed.AddRange(Objects);
         DestroyPending();
         Action build = Levels[level];
-        Level = level;
+        Application.loadedLevel = level;
         building = true;
         build();
         building = false;
@@ -173,7 +169,7 @@ public static class Host
         if (routine.body.MoveNext())
         {
             WaitForSeconds wait = routine.body.Current as WaitForSeconds;
-            routine.resumeAt = Time + (wait == null ? 0f : wait.seconds);
+            routine.resumeAt = Time.time + (wait == null ? 0f : wait.seconds);
         }
         else
         {

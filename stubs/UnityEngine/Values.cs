@@ -58,7 +58,6 @@ public struct Vector3
     public float z;
 }
 
-[AttributeUsage(AttributeTargets.Field)]
 public class SerializeField : Attribute
 {
 }
@@ -126,6 +125,8 @@ public static class Input
 
 public static class Application
 {
+    public static int loadedLevel { get; internal set; }
+
     /// <summary>
     /// At the end of the frame every object is destroyed and that level is built.
     /// </summary>
@@ -133,6 +134,11 @@ public static class Application
     {
         Host.levelToLoad = index;
     }
+}
+
+public static class Time
+{
+    public static float time { get; internal set; }
 }
 
 public class WaitForSeconds
