@@ -87,7 +87,6 @@ public class Component : Object
     public override string name
     {
         get { return gameObject.name; }
-        set { gameObject.name = value; }
     }
 
     public T GetComponent<T>() where T : Component

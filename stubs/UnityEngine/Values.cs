@@ -53,9 +53,6 @@ public struct Vector2
 
 public struct Vector3
 {
-    public float x;
-    public float y;
-    public float z;
 }
 
 public class SerializeField : Attribute
