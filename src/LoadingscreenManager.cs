@@ -30,10 +30,11 @@ public class LoadingscreenManager : MonoBehaviour {
         if (SpaceEnabled)
         {
             pressSpace.enabled = true;
-            // Update keeps running after a press, so each further press starts another fade
-            // coroutine and another load.
+            // The first press turns Update off, so the fade and the load start once; the
+            // coroutine runs on.
             if (Input.GetKeyDown(KeyCode.Space) || Input.GetButtonDown("ButtonDown"))
             {
+                enabled = false;
                 StartCoroutine("LoadLevelAfterFadeIn");
             }
         }
